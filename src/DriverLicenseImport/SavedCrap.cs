@@ -1,0 +1,9 @@
+namespace DriverLicenseImport
+{
+    class SavedCrap
+    {
+        public SavedCrap()
+        {
+        }
+    }
+}
