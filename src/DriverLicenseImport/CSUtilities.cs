@@ -77,7 +77,7 @@ namespace DriverLicenseImport
                 if (_DBMS == MSSQL_SQL_CONNECTION)
                 {
                     cString = "Server=";
-                    cString = "<local>";
+                    cString += _DatabaseServer;
                     cString += ";Database=";
                     cString += _DatabaseName;
                     cString += ";User ID=";

@@ -78,6 +78,7 @@ namespace DriverLicenseImport
 
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
+                    amount = (Int32)ds.Tables[0].Rows[i]["Amount"];
                     values[0] = currentPlan;
                     values[1] = CSUtilities.FormatDate(ds.Tables[0].Rows[i]["DueDate"].ToString());
                     values[2] = CSUtilities.FormatNumberToMoney(amount, false);
@@ -85,8 +86,6 @@ namespace DriverLicenseImport
                     ListViewItem itmX = new ListViewItem(values);
                     itmX.Tag = amount;
                     lstChooseAmount.Items.Add(itmX);
-
-                    amount = (Int32)ds.Tables[0].Rows[i]["Amount"];
                 }
             }
         }//end - PopulateListBox

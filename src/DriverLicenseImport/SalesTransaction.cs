@@ -167,7 +167,7 @@ namespace DriverLicenseImport
         public int TaxAmount
         {
             get { return m_TaxAmount; }
-            set { m_ChangeDue = value; }
+            set { m_TaxAmount = value; }
         }
         public int ChangeDue
         {
@@ -1107,6 +1107,7 @@ namespace DriverLicenseImport
                 strSql.Append("')");
                 CSUtilities.IssueNonQuery(strSql.ToString());
             }
+            m_ChangeDue = additionalChange;
             if (additionalChange >= 0)
             {
                 InsertIntoAmountTendered(CANCELLED, additionalChange);
