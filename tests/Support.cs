@@ -92,6 +92,7 @@ namespace DriverLicenseImport.Tests
             timer.Interval = 50;
             timer.Tick += delegate
             {
+                timer.Stop();
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (!form.Modal || !form.Visible || !handled.Add(form)) continue;
@@ -103,6 +104,7 @@ namespace DriverLicenseImport.Tests
                     else if (dialog != null) dialog(form);
                     else form.Close();
                 }
+                timer.Start();
             };
             timer.Start();
             try { action(); }
@@ -125,6 +127,17 @@ namespace DriverLicenseImport.Tests
             Control control = Find<Control>(form, name);
             if (control is RadioButton) ((RadioButton)control).PerformClick();
             else ((Button)control).PerformClick();
+        }
+
+        public static void ClickColumn(ListView list, int column)
+        {
+            typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new ColumnClickEventArgs(column) });
+        }
+
+        // A date as the screens show it.
+        public static string Date(DateTime date)
+        {
+            return String.Format("{0:d}", date);
         }
 
         public static List<string> Texts(ListView list, int column)
