@@ -32,7 +32,7 @@ export ODBCINI=$PWD/db/odbc.ini
 
 pgrep -x cupsd >/dev/null || /usr/sbin/cupsd
 until lpstat -r >/dev/null 2>&1; do sleep 1; done
-lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null
 lpadmin -d PDF
 
 if [ -z "${DISPLAY:-}" ]; then
