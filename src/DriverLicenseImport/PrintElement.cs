@@ -10,11 +10,8 @@ namespace DriverLicenseImport
     public class PrintElement
     {
         private ArrayList _printPrimitives = new ArrayList();
-        private IPrintable _printObject;
-
         public PrintElement(IPrintable printObject)
         {
-            _printObject = printObject;
         }
 
         public void AddText(string buf)
