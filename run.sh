@@ -37,7 +37,7 @@ lpadmin -d PDF
 
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:99
-    pgrep -x Xvfb >/dev/null || { Xvfb :99 -screen 0 1400x900x24 >/dev/null 2>&1 & sleep 2; }
+    pgrep -x Xvfb >/dev/null || { Xvfb :99 -screen 0 1920x1080x24 >/dev/null 2>&1 & sleep 2; }
 fi
 
 dotnet build DriverLicenseImport.slnx -nologo -v q

@@ -78,6 +78,26 @@ namespace DriverLicenseImport.Tests
         }
 
         [Fact]
+        public void ClosingTheDateWindowEndsTheProgram()
+        {
+            List<string> opened = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    opened.Add(open.GetType().Name);
+                    open.Close();
+                }
+            };
+            timer.Start();
+            try { typeof(frmChooseDate).Assembly.EntryPoint.Invoke(null, null); }
+            finally { timer.Dispose(); Db.Reset(); }
+            Assert.Equal(new[] { "frmChooseDate" }, opened.Distinct());
+        }
+
+        [Fact]
         public void RefreshListsTheUnpaidPaymentsOfThePlanTypeInTheWindow()
         {
             Receivable(1, 1, 1250, Opening.AddDays(-3));

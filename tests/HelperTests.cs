@@ -176,6 +176,10 @@ namespace DriverLicenseImport.Tests
             Assert.Equal("12.00", CSUtilities.FormatNumberToMoney(1200, false));
             Assert.Equal("12.05", CSUtilities.FormatNumberToMoney(1205, false));
             Assert.Equal("-12.50", CSUtilities.FormatNumberToMoney(-1250, false));
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try { Assert.Equal(new[] { "$12.00", "-$12.00", "$0.00" }, new[] { 1200, -1200, 0 }.Select(money => CSUtilities.FormatNumberToMoney(money, true))); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
             Assert.Equal(new[] { "0.00", "0.00 %", "7.000", "7.005 %", "7.050", "7.500" }, new[]
             {
                 CSUtilities.FormatNumberToPercent(0, false), CSUtilities.FormatNumberToPercent(0, true), CSUtilities.FormatNumberToPercent(7000, false),
@@ -185,6 +189,16 @@ namespace DriverLicenseImport.Tests
             Assert.Equal(new long[] { 123450, 0, 0 }, new[] { "$1,234.50", "abc", null }.Select(CSUtilities.RemoveFormatting));
             Assert.Equal(new[] { "5.00", "5.00", "5.50", "5.55" }, new[] { "5", "5.", "5.5", "5.55" }.Select(CSUtilities.fixDecimalsText));
             Assert.Equal(new[] { "5.000", "5.000", "5.500", "5.550", "5.555" }, new[] { "5", "5.", "5.5", "5.55", "5.555" }.Select(CSUtilities.fixPercentageText));
+        }
+
+        [Fact]
+        public void SetsAComboBoxToTheMatchingItemToTheFirstOrToNone()
+        {
+            using (ComboBox combo = new ComboBox())
+            {
+                combo.Items.AddRange(new object[] { "Daily", "Monthly" });
+                Assert.Equal(new[] { 1, 0, -1 }, new[] { "Monthly", "Weekly", null }.Select(setTo => { CSUtilities.SetComboBoxTo(setTo, combo); return combo.SelectedIndex; }));
+            }
         }
 
         [Fact]

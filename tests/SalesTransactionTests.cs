@@ -69,12 +69,15 @@ namespace DriverLicenseImport.Tests
         [Fact]
         public void PaymentsWriteTenderedAmountsReceiptLinesTheCardAndTheChangeDue()
         {
+            // The receipt as a new process has it: the card's line is the first line written.
+            System.Reflection.FieldInfo receipt = typeof(SalesTransaction).GetField("_Receipt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            receipt.SetValue(sale, Activator.CreateInstance(receipt.FieldType));
             Pay(3000, s => { s.CreditCardAmount = 1000; s.CreditCardNumber = "4111111111111111"; s.CashAmount = 4000; });
 
             Assert.Equal(2000, sale.ChangeDue);
             Assert.Equal(new object[] { 1, 4000, 3, 1000, 12, 2000 }, Values("SELECT PaymentMethodID, PaymentAmount FROM AmountTendered WHERE TransactionID = 40 ORDER BY PaymentMethodID"));
             Assert.Equal(new object[] { 1, 2000, 3, 1000 }, Values("SELECT PaymentMethodID, PaymentAmount FROM TransactionPayments WHERE TransactionID = 40 ORDER BY PaymentMethodID"));
-            Assert.Equal(new object[] { "Cash", 4000, "Change Due", 2000, "Credit Card VSXX1111", 1000 }, Values("SELECT Description, Amount FROM Receipt WHERE TransactionID = 40 AND MemberID = 7 ORDER BY Description"));
+            Assert.Equal(new object[] { "Cash", 4000, 1, "Change Due", 2000, 1, "Credit Card VSXX1111", 1000, 1 }, Values("SELECT Description, Amount, Qty FROM Receipt WHERE TransactionID = 40 AND MemberID = 7 ORDER BY Description"));
             Assert.Equal(new object[] { 7, 40, 1000 }, Values("SELECT MemberID, TransactionID, Amount FROM EFTtransactions"));
         }
 
@@ -94,6 +97,16 @@ namespace DriverLicenseImport.Tests
 
             Assert.Equal(2000, sale.ChangeDue);
             Assert.Equal(new object[] { paymentMethodID, 3000 }, Values("SELECT PaymentMethodID, PaymentAmount FROM TransactionPayments"));
+        }
+
+        [Fact]
+        public void EachTendersExcessAddsToTheChangeDue()
+        {
+            Pay(1000, s => { s.CheckAmount = 1500; s.CashAmount = 500; });
+
+            Assert.Equal(1000, sale.ChangeDue);
+            Assert.Equal(new object[] { 1000 }, Values("SELECT Amount FROM Receipt WHERE Description = 'Change Due'"));
+            Assert.Equal(new object[] { 1000 }, Values("SELECT PaymentAmount FROM AmountTendered WHERE PaymentMethodID = 12"));
         }
 
         [Fact]

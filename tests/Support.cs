@@ -21,14 +21,14 @@ namespace DriverLicenseImport.Tests
         // Hands the program's settings to CSUtilities as the start does, and empties every table.
         public static void Reset()
         {
+            KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(typeof(CSUtilities).Assembly.Location).AppSettings.Settings;
+            CSUtilities.DBMS = Convert.ToInt32(settings["DBMS"].Value);
+            CSUtilities.DatabaseUserName = settings["DatabaseUserName"].Value;
+            CSUtilities.DatabasePassword = settings["DatabasePassword"].Value;
+            CSUtilities.DatabaseName = settings["DatabaseName"].Value;
+            CSUtilities.DatabaseServer = settings["DatabaseServer"].Value;
             if (_Connection == null)
             {
-                KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(typeof(CSUtilities).Assembly.Location).AppSettings.Settings;
-                CSUtilities.DBMS = Convert.ToInt32(settings["DBMS"].Value);
-                CSUtilities.DatabaseUserName = settings["DatabaseUserName"].Value;
-                CSUtilities.DatabasePassword = settings["DatabasePassword"].Value;
-                CSUtilities.DatabaseName = settings["DatabaseName"].Value;
-                CSUtilities.DatabaseServer = settings["DatabaseServer"].Value;
                 _Connection = new OdbcConnection("DSN=ElreRia_SQL;UID=" + settings["DatabaseUserName"].Value + ";PWD=" + settings["DatabasePassword"].Value);
                 _Connection.Open();
             }

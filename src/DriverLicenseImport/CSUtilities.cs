@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
@@ -418,7 +419,7 @@ namespace DriverLicenseImport
             {
                 if (IncludeDollarSign)
                 {
-                    Result = String.Format("{0:c}", Result);
+                    Result = String.Format("{0:c}", Convert.ToDecimal(Result, CultureInfo.InvariantCulture));
                 }
                 return Result;
             }
@@ -449,7 +450,7 @@ namespace DriverLicenseImport
                 Result = First + Last;
                 if (IncludeDollarSign)
                 {
-                    Result = String.Format("{0:c}", Result);
+                    Result = String.Format("{0:c}", Convert.ToDecimal(Result, CultureInfo.InvariantCulture));
                 }
                 if (bNegative)
                 {
@@ -532,6 +533,7 @@ namespace DriverLicenseImport
             if ((SetTo == null) || (SetTo.Length == 0))
             {
                 c.SelectedIndex = -1;
+                return;
             }
 
             int iIndex = -1;

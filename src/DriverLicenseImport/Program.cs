@@ -17,6 +17,10 @@ namespace DriverLicenseImport
 
             frmChooseDate chooseDate = new frmChooseDate();
             Application.Run(chooseDate);
+            if (chooseDate.openingDate == DateTime.MinValue)
+            {
+                return;
+            }
 
             frmAccountsPayable accountsPayable = new frmAccountsPayable();
             accountsPayable.openingDay = chooseDate.openingDate;

@@ -597,7 +597,7 @@ namespace DriverLicenseImport
                 //if the payment is greater than the total, add param to additionalChange
                 if (m_DiscountAmount >= totalAmountToPost)
                 {
-                    additionalChange = m_DiscountAmount - totalAmountToPost;
+                    additionalChange += m_DiscountAmount - totalAmountToPost;
                     m_DiscountAmount = totalAmountToPost;
                 }
               
@@ -627,7 +627,7 @@ namespace DriverLicenseImport
                 //if the payment is greater than the total, add param to additionalChange
                 if (m_CouponAmount >= totalAmountToPost)
                 {
-                    additionalChange = m_CouponAmount - totalAmountToPost;
+                    additionalChange += m_CouponAmount - totalAmountToPost;
                     m_CouponAmount = totalAmountToPost;
                 }
                 
@@ -657,7 +657,7 @@ namespace DriverLicenseImport
                 //if the payment is greater than the total, add param to additionalChange
                 if (m_GiftCertificateAmount >= totalAmountToPost)
                 {
-                    additionalChange = m_GiftCertificateAmount - totalAmountToPost;
+                    additionalChange += m_GiftCertificateAmount - totalAmountToPost;
                     m_GiftCertificateAmount = totalAmountToPost;
                 }
                
@@ -690,7 +690,7 @@ namespace DriverLicenseImport
 
                 if (m_OnAccountAmount >= totalAmountToPost)
                 {
-                    additionalChange = m_OnAccountAmount - totalAmountToPost;
+                    additionalChange += m_OnAccountAmount - totalAmountToPost;
                     m_OnAccountAmount = totalAmountToPost;
                 }
                 
@@ -729,13 +729,14 @@ namespace DriverLicenseImport
                     type = type + firstDigit + "XX" + m_CreditCardNumber.Substring(m_CreditCardNumber.Length - 4, 4);
                 }
                 _Receipt.Description = type;
+                _Receipt.Quantity = 1;
                 _Receipt.Amount = m_CreditCardAmount;
                 _Receipt.TotalAmount = m_CreditCardAmount;
                 _Receipt.InsertIntoReceiptsTable();
                 //if the payment is greater than the total, add to write and amount
                 if (m_CreditCardAmount > totalAmountToPost)
                 {
-                    additionalChange = m_CreditCardAmount - totalAmountToPost;
+                    additionalChange += m_CreditCardAmount - totalAmountToPost;
                     m_CreditCardAmount = totalAmountToPost;
                 }
                 totalAmountToPost -= m_CreditCardAmount;
@@ -844,7 +845,7 @@ namespace DriverLicenseImport
                 //if the payment is greater than the total, add to write and amount
                 if (m_AchAmount > totalAmountToPost)
                 {
-                    additionalChange = m_AchAmount - totalAmountToPost;
+                    additionalChange += m_AchAmount - totalAmountToPost;
                     m_AchAmount = totalAmountToPost;
                 }
                 totalAmountToPost -= m_AchAmount;
@@ -950,7 +951,7 @@ namespace DriverLicenseImport
                 //if the payment is greater than the total, add to write and amount
                 if (m_DebitCardAmount > totalAmountToPost)
                 {
-                    additionalChange = m_DebitCardAmount - totalAmountToPost;
+                    additionalChange += m_DebitCardAmount - totalAmountToPost;
                     m_DebitCardAmount = totalAmountToPost;
                 }
                 totalAmountToPost -= m_DebitCardAmount;
@@ -1057,7 +1058,7 @@ namespace DriverLicenseImport
                 //if the payment is greater than the total, add to write and amount
                 if (m_CheckAmount > totalAmountToPost)
                 {
-                    additionalChange = m_CheckAmount - totalAmountToPost;
+                    additionalChange += m_CheckAmount - totalAmountToPost;
                     m_CheckAmount = totalAmountToPost;
                 }
                
@@ -1089,7 +1090,7 @@ namespace DriverLicenseImport
                 //if the payment is greater than the total, add param to additionalChange
                 if (m_CashAmount > totalAmountToPost)
                 {
-                    additionalChange = m_CashAmount - totalAmountToPost;
+                    additionalChange += m_CashAmount - totalAmountToPost;
                     m_CashAmount = totalAmountToPost;
                 }
                 
