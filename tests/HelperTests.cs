@@ -87,6 +87,9 @@ namespace DriverLicenseImport.Tests
             Assert.False(verify.VerifyDate("13/45/2026"));
             Assert.EndsWith(" Dates must be in MM/DD/YYYY format", verify.ErrorString);
             Assert.False(new VerifyData().VerifyDate(""));
+            VerifyData cutShort = new VerifyData();
+            Assert.False(cutShort.VerifyDate("122026"));
+            Assert.Equal("Dates must be in MM/DD/YYYY format", cutShort.ErrorString);
         }
     }
 

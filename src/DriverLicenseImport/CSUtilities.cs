@@ -381,6 +381,8 @@ namespace DriverLicenseImport
             }
             finally
             {
+                if (_SQLCommand != null) _SQLCommand.Dispose();
+                if (_OleDbCommand != null) _OleDbCommand.Dispose();
             }
 
             return rowsAffected;
@@ -401,6 +403,7 @@ namespace DriverLicenseImport
                 hours++;
                 minutes -= 60;
             }
+            hours = hours % 24;
             long returnTime = (hours) * 10000 + (minutes) * 100 + seconds;
             return returnTime;
 
@@ -521,6 +524,13 @@ namespace DriverLicenseImport
                 _SQLConnection.Dispose();
                 _SQLConnection = null;
             }
+
+            if (_OleDbConnection != null)
+            {
+                _OleDbConnection.Close();
+                _OleDbConnection.Dispose();
+                _OleDbConnection = null;
+            }
         }
 
         static public void SetComboBoxTo(string SetTo, ComboBox c)
@@ -583,7 +593,7 @@ namespace DriverLicenseImport
                 System.Data.DataSet ds = null;
                 ds = GetDataSet("highestNumber", NumberSELECTString);
 
-                if (ds != null)
+                if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     if (ds.Tables[0].Rows[0][0].ToString().Length > 0)
                     {
@@ -667,7 +677,7 @@ namespace DriverLicenseImport
             }
             else
             {
-                lastNum = percent % 1000;
+                lastNum = Math.Abs(percent % 1000);
                 if (lastNum == 0)
                 {
                     Last = ".000";
@@ -685,7 +695,7 @@ namespace DriverLicenseImport
                     Last = "." + lastNum.ToString();
                 }
 
-                Result = (percent / 1000) + Last;
+                Result = (percent < 0 ? "-" : "") + Math.Abs(percent / 1000) + Last;
                 if (IncludePercentSign)
                 {
                     Result += " %";

@@ -107,6 +107,7 @@ namespace DriverLicenseImport
             PrintPreviewDialog dlg = new PrintPreviewDialog();
             dlg.Document = this;
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
 
@@ -255,6 +256,7 @@ namespace DriverLicenseImport
         {
             Pen pen = new Pen(engine.PrintBrush, 1);
             graphics.DrawLine(pen, elementBounds.Left, yPos + 2, elementBounds.Right, yPos + 2);
+            pen.Dispose();
         }
     }
 

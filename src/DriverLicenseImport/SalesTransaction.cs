@@ -446,7 +446,7 @@ namespace DriverLicenseImport
             
             DataSet idDataset = null;
             idDataset =  CSUtilities.GetDataSet("GeneralLedger",postToLedgerSql.ToString());
-            if (idDataset.Tables[0].Rows.Count != 0)
+            if (idDataset != null && idDataset.Tables[0].Rows.Count != 0)
             {
                 m_GeneralLedgerID = (int)idDataset.Tables[0].Rows[0]["ID"];
             }

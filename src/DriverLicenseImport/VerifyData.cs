@@ -35,11 +35,13 @@ namespace DriverLicenseImport
         public bool VerifyDate (string date)
         {
             thisDate = CSUtilities.GetDate(DateTime.Now).ToString();
+            errorString = "";
             int yearInt;
             int monthInt;
             int dayInt; 
             if ((string)date == null || date.Length == 0)
             {
+                errorString = "Dates must be in MM/DD/YYYY format";
                 return false;
             }
             else
@@ -50,7 +52,11 @@ namespace DriverLicenseImport
                 int j=0;
                 if(date.IndexOf('/') <= 0)
                 {
-                    if (date.Length < 8) date = "20090101";
+                    if (date.Length < 8)
+                    {
+                        errorString = "Dates must be in MM/DD/YYYY format";
+                        return false;
+                    }
 
                     string number = date.Substring(0, 2);
                     int thisValue = 12;

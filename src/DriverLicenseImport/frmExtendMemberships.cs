@@ -80,6 +80,7 @@ namespace DriverLicenseImport
             this.Cursor = Cursors.Default;
             // Modal, so this form waits until the preview closes; any saving happens there.
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnDone_Click(object sender, EventArgs e)
