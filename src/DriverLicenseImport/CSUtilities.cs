@@ -93,7 +93,7 @@ namespace DriverLicenseImport
                 else if (_DBMS == MSACCESS)
                 {
                     cString = "DSN=ElreRia;" + "UID=" + _DatabaseUserName + ";PWD=" + _DatabasePassword;
-                    m_ODBCConnection = new System.Data.Odbc.OdbcConnection(cString.ToString());
+                    m_ODBCConnection = new System.Data.Odbc.OdbcConnection(cString);
                     m_ODBCConnection.Open();
                     if (m_ODBCAdapt == null)
                     {
@@ -114,8 +114,8 @@ namespace DriverLicenseImport
                 else
                 {
 
-                    cString = "DSN=ElreRia_SQL;" + "UID=" + _DatabaseUserName + ";PWD=" + _DatabasePassword; ;
-                    m_ODBCConnection = new System.Data.Odbc.OdbcConnection(cString.ToString());
+                    cString = "DSN=ElreRia_SQL;" + "UID=" + _DatabaseUserName + ";PWD=" + _DatabasePassword;
+                    m_ODBCConnection = new System.Data.Odbc.OdbcConnection(cString);
                     m_ODBCConnection.Open();
                     if (m_ODBCAdapt == null)
                     {
@@ -478,7 +478,7 @@ namespace DriverLicenseImport
             int strLength = StringIn.Length;
             for (int i = 0; i < strLength; i++)
             {
-                c = (char)StringIn[i];
+                c = StringIn[i];
                 if ((c >= '0') && (c <= '9'))
                 {
                     strBuild.Append(c);
@@ -486,7 +486,7 @@ namespace DriverLicenseImport
             }
             try
             {
-                iReturn = (long)Convert.ToInt64(strBuild.ToString());
+                iReturn = Convert.ToInt64(strBuild.ToString());
             }
             catch { }
             return iReturn;
@@ -590,8 +590,7 @@ namespace DriverLicenseImport
 
             try
             {
-                System.Data.DataSet ds = null;
-                ds = GetDataSet("highestNumber", NumberSELECTString);
+                System.Data.DataSet ds = GetDataSet("highestNumber", NumberSELECTString);
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
@@ -601,9 +600,8 @@ namespace DriverLicenseImport
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string e = ex.Message;
                 highestID = "1";
             }
             return highestID;

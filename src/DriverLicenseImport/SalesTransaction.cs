@@ -310,7 +310,7 @@ namespace DriverLicenseImport
             m_EftTransactionsID = 0;
             m_EftApproved = false;
             m_EftApprovalNumber = "0";
-            m_EftTransactionNumber = "0"; ;
+            m_EftTransactionNumber = "0";
             m_EftStatus = "0";
             m_CreditCardNumber = "";
             m_RawSwipe = "0";
@@ -444,8 +444,7 @@ namespace DriverLicenseImport
             postToLedgerSql.Append("Select MAX(GeneralLedgerID) as ID FROM GeneralLedger WHERE MemberID = ");
             postToLedgerSql.Append(m_MemberID);
             
-            DataSet idDataset = null;
-            idDataset =  CSUtilities.GetDataSet("GeneralLedger",postToLedgerSql.ToString());
+            DataSet idDataset = CSUtilities.GetDataSet("GeneralLedger",postToLedgerSql.ToString());
             if (idDataset != null && idDataset.Tables[0].Rows.Count != 0)
             {
                 m_GeneralLedgerID = (int)idDataset.Tables[0].Rows[0]["ID"];
@@ -488,9 +487,6 @@ namespace DriverLicenseImport
 
         public void PostPrimaryMembership()
         {
-            System.Data.Odbc.OdbcTransaction trans = null;
-            System.Data.Odbc.OdbcConnection dbConnection = null;
-
             try
             {
                 StringBuilder strSql = new StringBuilder("Update Members SET PrimaryMembership = ",200);
@@ -513,9 +509,6 @@ namespace DriverLicenseImport
             }
             catch (Exception exp)
             {
-                if (trans != null)
-                {
-                }
                 System.Windows.Forms.MessageBox.Show("An error occurred when posting the new primary membership"
                    + "\nError " + exp.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 
@@ -1233,7 +1226,7 @@ namespace DriverLicenseImport
                 m_SalesTransactionInstance.m_DateOfTransaction = CSUtilities.GetDate(DateTime.Now);
                 m_SalesTransactionInstance.m_TimeOfTransaction = CSUtilities.GetTime(DateTime.Now);
             }
-            catch (Exception exp1)
+            catch (Exception)
             {
             }
 

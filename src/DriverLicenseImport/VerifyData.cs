@@ -39,7 +39,7 @@ namespace DriverLicenseImport
             int yearInt;
             int monthInt;
             int dayInt; 
-            if ((string)date == null || date.Length == 0)
+            if (date == null || date.Length == 0)
             {
                 errorString = "Dates must be in MM/DD/YYYY format";
                 return false;

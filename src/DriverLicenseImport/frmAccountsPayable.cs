@@ -325,7 +325,7 @@ namespace DriverLicenseImport {
                     dueDateString = lvi.SubItems[DUE_DATE_INDEX].Text;
                     amountString = lvi.SubItems[AMOUNT_INDEX].Text;
                     dueDate = CSUtilities.MakeDateFromInt(Convert.ToInt32(TranslateDate(dueDateString)));
-                    daysDifference = (double)(openingDate - dueDate).Days;
+                    daysDifference = (openingDate - dueDate).Days;
                     daysDifference = 30 - daysDifference;
                     originalAmount = Convert.ToInt32(CSUtilities.RemoveFormatting(amountString));
                     adjustedAmount = Convert.ToInt32((daysDifference / 30) * originalAmount);

@@ -27,8 +27,7 @@ namespace DriverLicenseImport
         /// </summary>
         private void PopulateMemberships()
         {
-            DataSet ds = null;
-            ds = CSUtilities.GetDataSet("memberships", "Select * from MembershipPlan Where Duration <> 'L'");
+            DataSet ds = CSUtilities.GetDataSet("memberships", "Select * from MembershipPlan Where Duration <> 'L'");
 
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
