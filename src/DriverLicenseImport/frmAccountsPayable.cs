@@ -127,7 +127,7 @@ namespace DriverLicenseImport {
 
             this.Cursor = Cursors.WaitCursor;
             DataSet ds = CSUtilities.GetDataSet("payments", strbSQL.ToString());
-            String[] items = new String[4];
+            String[] items = new String[COLUMN_COUNT];
             if (ds != null && ds.Tables[0].Rows.Count > 0) {
 
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++) {
