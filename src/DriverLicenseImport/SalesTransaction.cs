@@ -580,7 +580,7 @@ namespace DriverLicenseImport
              StringBuilder strSql = new StringBuilder(250,500);
             if (m_DiscountAmount > 0)
             {
-                InsertIntoAmountTendered(RENEWAL_FEE, m_DiscountAmount);
+                InsertIntoAmountTendered(11, m_DiscountAmount);
                 _Receipt.LineType = 7;
                 _Receipt.Description = "Discount";
                 _Receipt.Amount = m_DiscountAmount * -1;
@@ -598,7 +598,7 @@ namespace DriverLicenseImport
                 
                 strSql.Remove(0, strSql.Length);
                 strSql.Append("INSERT INTO TransactionPayments (PaymentMethodID,PaymentAmount,TransactionID,CheckNumber) Values (");
-                strSql.Append(RENEWAL_FEE);
+                strSql.Append(11);
                 strSql.Append(",");
                 strSql.Append(m_DiscountAmount);
                 strSql.Append(",");
@@ -826,7 +826,7 @@ namespace DriverLicenseImport
             }
             if (m_AchAmount > 0)
             {
-                InsertIntoAmountTendered(DISCOUNT, m_AchAmount);
+                InsertIntoAmountTendered(10, m_AchAmount);
                 if (_IsRefund)
                     m_AchAmount *= -1;
                 _Receipt.LineType = 9;
@@ -844,7 +844,7 @@ namespace DriverLicenseImport
                 totalAmountToPost -= m_AchAmount;
                 strSql.Remove(0, strSql.Length);
                 strSql.Append("INSERT INTO TransactionPayments (PaymentMethodID,PaymentAmount,TransactionID,CheckNumber) VALUES (");
-                strSql.Append(DISCOUNT);
+                strSql.Append(10);
                 strSql.Append(",");
                 strSql.Append(m_AchAmount);
                 strSql.Append(",");
@@ -1104,8 +1104,8 @@ namespace DriverLicenseImport
             m_ChangeDue = additionalChange;
             if (additionalChange >= 0)
             {
-                InsertIntoAmountTendered(CANCELLED, additionalChange);
-                _Receipt.LineType = DISCOUNT;
+                InsertIntoAmountTendered(12, additionalChange);
+                _Receipt.LineType = 10;
                 _Receipt.Quantity = 1;
                 _Receipt.Description = "Change Due";
                 _Receipt.Amount = additionalChange;
