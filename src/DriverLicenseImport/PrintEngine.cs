@@ -194,12 +194,12 @@ namespace DriverLicenseImport
                 //
                 // Ask each print primitive how tall it is
                 //
-                float tmp = pe.CalculateHeight(this, e.Graphics);
+                float elementHeight = pe.CalculateHeight(this, e.Graphics);
 
                 //
                 // Skip if past bottom of page
                 //
-                if (yPos + tmp > bounds.Bottom)
+                if (yPos + elementHeight > bounds.Bottom)
                 {
                     // An element that does not fit moves to the next page, except when it is the
                     // first on this page; it is then drawn anyway and may overrun, so every page
@@ -219,7 +219,7 @@ namespace DriverLicenseImport
                 //
                 // Move our cursor down
                 //
-                yPos += tmp;
+                yPos += elementHeight;
 
                 // Advanced only after drawing, so an element deferred by the break above is the
                 // first one on the next page.

@@ -181,7 +181,7 @@ namespace DriverLicenseImport {
                 } 
                 else {
                     StringBuilder strbSQL = new StringBuilder();
-                    DataSet a, p,c;                  //dataset;  payment plans, 
+                    DataSet receivable, paymentOption, schedule;
                     String generalLedgerID= string.Empty;                    //account number of each member
                     String memberID = string.Empty, paymentOptionsID = string.Empty;
                     string recurringFrequency = string.Empty;
@@ -193,12 +193,12 @@ namespace DriverLicenseImport {
                         strbSQL.Remove(0, strbSQL.Length);
                         strbSQL.Append("Select * from AccountsReceivable Where AccountsReceivableID = ");
                         strbSQL.Append(lvi.Tag);
-                        a = CSUtilities.GetDataSet(" AR record", strbSQL.ToString());
+                        receivable = CSUtilities.GetDataSet(" AR record", strbSQL.ToString());
                         //get the payment option/frequency of this member
-                        if (a != null && a.Tables[0].Rows.Count > 0) {
-                            generalLedgerID = a.Tables[0].Rows[0]["GeneralLedgerID"].ToString();
-                            memberID = a.Tables[0].Rows[0]["MemberID"].ToString();
-                            paymentOptionsID = a.Tables[0].Rows[0]["PaymentOptionsID"].ToString();
+                        if (receivable != null && receivable.Tables[0].Rows.Count > 0) {
+                            generalLedgerID = receivable.Tables[0].Rows[0]["GeneralLedgerID"].ToString();
+                            memberID = receivable.Tables[0].Rows[0]["MemberID"].ToString();
+                            paymentOptionsID = receivable.Tables[0].Rows[0]["PaymentOptionsID"].ToString();
 
                             strbSQL.Remove(0, strbSQL.Length);
                             strbSQL.Append("Select * from AccountsReceivable Where GeneralLedgerID = ");                        
@@ -206,13 +206,13 @@ namespace DriverLicenseImport {
                             strbSQL.Append(" AND MemberID = ");
                             strbSQL.Append(memberID);  
                             strbSQL.Append(" ORDER BY DueDate DESC");
-                            c = CSUtilities.GetDataSet("oldest date", strbSQL.ToString());
+                            schedule = CSUtilities.GetDataSet("oldest date", strbSQL.ToString());
 
-                            p = CSUtilities.GetDataSet("payment plan", "Select * from PaymentOptions Where PaymentOptionsID = " + paymentOptionsID);
-                            if (p != null && p.Tables[0].Rows.Count > 0) recurringFrequency = p.Tables[0].Rows[0]["RecurringFrequency"].ToString();
+                            paymentOption = CSUtilities.GetDataSet("payment plan", "Select * from PaymentOptions Where PaymentOptionsID = " + paymentOptionsID);
+                            if (paymentOption != null && paymentOption.Tables[0].Rows.Count > 0) recurringFrequency = paymentOption.Tables[0].Rows[0]["RecurringFrequency"].ToString();
                             else recurringFrequency = "M";
 
-                            iDate = (int) c.Tables[0].Rows[0]["DueDate"];
+                            iDate = (int) schedule.Tables[0].Rows[0]["DueDate"];
                             dt = CSUtilities.MakeDateFromInt(iDate);
                             if (recurringFrequency.CompareTo("D") == 0) dt = dt.AddDays(1);
                             else if (recurringFrequency.CompareTo("W") == 0) dt = dt.AddDays(7);
@@ -226,9 +226,9 @@ namespace DriverLicenseImport {
                             strbSQL.Append(",");
                             strbSQL.Append(generalLedgerID);
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["TransactionID"]);
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["TransactionID"]);
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["Amount"]); 
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["Amount"]); 
                             strbSQL.Append(",");
                             strbSQL.Append(CSUtilities.GetDate(dt));
                             strbSQL.Append(",");
@@ -236,17 +236,17 @@ namespace DriverLicenseImport {
                             strbSQL.Append(",");
                             strbSQL.Append("0");
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["Lifetime"]);
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["Lifetime"]);
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["SalesTypeID"]);
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["SalesTypeID"]);
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["TableToLinkTo"]);
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["TableToLinkTo"]);
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["LinkedTableID"]);
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["LinkedTableID"]);
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["Tax"]);
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["Tax"]);
                             strbSQL.Append(",");
-                            strbSQL.Append(c.Tables[0].Rows[0]["PaymentOptionsID"]);
+                            strbSQL.Append(schedule.Tables[0].Rows[0]["PaymentOptionsID"]);
                             strbSQL.Append(")");
                             if (CSUtilities.IssueNonQuery(strbSQL.ToString()) > 0)
                                 payPlacedCount++;

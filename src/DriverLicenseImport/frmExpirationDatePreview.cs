@@ -55,7 +55,7 @@ namespace DriverLicenseImport
             // The cutoff is converted to the same integer form stored in ExpirationDate so the two
             // can be compared in SQL.
             int cutOffDate = CSUtilities.GetDate(cutOff);
-            DateTime tmp = DateTime.Now;
+            DateTime newExpiration = DateTime.Now;
             int currentExpiration = 0;
             string[] items = new string[4];
             // Looked up once per plan, so every row of this plan shows the same name.
@@ -86,14 +86,14 @@ namespace DriverLicenseImport
                     items[CURRENT_EXPIRATION_INDEX] = CSUtilities.FormatDate(currentExpiration.ToString());
 
                     //Fourth column (New Expiration)
-                    tmp = CSUtilities.MakeDateFromInt(currentExpiration);
+                    newExpiration = CSUtilities.MakeDateFromInt(currentExpiration);
                     // AddDays carries over month and year ends, e.g. 30 days after the 15th of a
                     // 31-day month lands on the 14th of the next month.
-                    tmp = tmp.AddDays(duration);
+                    newExpiration = newExpiration.AddDays(duration);
                     // Converted to the integer form and then formatted, so this column reads like
                     // the current-expiration column; TranslateDate later parses this text when
                     // saving.
-                    items[NEW_EXPIRATION_INDEX] = CSUtilities.FormatDate(CSUtilities.GetDate(tmp).ToString());
+                    items[NEW_EXPIRATION_INDEX] = CSUtilities.FormatDate(CSUtilities.GetDate(newExpiration).ToString());
 
                     //Create the ListViewItem to add to the ListView Control
                     ListViewItem lvi = new ListViewItem(items);
