@@ -73,7 +73,7 @@ namespace DriverLicenseImport
 
                 txtMembersName.Text = membersName;
 
-                int amount = (Int32)ds.Tables[0].Rows[0]["Amount"];
+                int amount;
                 string[] values = new string[3];
 
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
